@@ -10,6 +10,7 @@ public class MainMenu : MonoBehaviour {
 	void Start () {
 		// Saved points and unlocks are read each time the menu starts.
 		GameInfo.LoadGame ();
+		GameInfo.EnableTouchInput = Input.touchSupported;
 	}
 	
 	// Update is called once per frame

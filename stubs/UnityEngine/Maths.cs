@@ -79,8 +79,7 @@ public struct Quaternion {
 	}
 
 	static float Degrees (double radians) {
-		float d = (float)(radians * Mathf.Rad2Deg) % 360;
-		return d < 0 ? d + 360 : d;
+		return ((float)(radians * Mathf.Rad2Deg) + 360) % 360;
 	}
 
 	public static Quaternion operator * (Quaternion a, Quaternion b) {
