@@ -23,7 +23,7 @@ namespace UnityEngine {
 	/// </summary>
 	public class AudioSource : Component {
 
-		public List<AudioClip> played = new List<AudioClip> ();
+		public List<AudioClip> played { get; } = new List<AudioClip> ();
 
 		public bool isPlaying { get; private set; }
 
@@ -77,7 +77,7 @@ namespace UnityEngine {
 	/// </summary>
 	public class Rigidbody : Component {
 
-		public List<Vector3> forces = new List<Vector3> ();
+		public List<Vector3> forces { get; } = new List<Vector3> ();
 		int frame = -1;
 
 		public void AddForceAtPosition (Vector3 force, Vector3 position) {

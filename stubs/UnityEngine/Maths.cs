@@ -72,6 +72,10 @@ public struct Quaternion {
 	public Vector3 eulerAngles {
 		get {
 			double ex = Math.Asin (Math.Clamp (-2 * (y * z - w * x), -1, 1));
+			if (Math.Abs (ex) > 1.57) {
+				// Pointing straight up or down, z and y turn about the same axis: y takes it all.
+				return new Vector3 (Degrees (ex), Degrees (Math.Atan2 (2 * (w * y - x * z), 1 - 2 * (y * y + z * z))), 0);
+			}
 			double ey = Math.Atan2 (2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
 			double ez = Math.Atan2 (2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
 			return new Vector3 (Degrees (ex), Degrees (ey), Degrees (ez));

@@ -18,7 +18,8 @@ public class Object {
 	}
 
 	/// <summary>
-	/// Clones a GameObject and its components, each copy pointing at the clone, into the scene.
+	/// Clones a GameObject and its components, each copy pointing at the clone, into the scene. As
+	/// in the engine, a component's copy takes its public fields; its other state starts anew.
 	/// </summary>
 	public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
 		GameObject source = (GameObject)original;
@@ -26,7 +27,10 @@ public class Object {
 		copy.tag = source.tag;
 		foreach (Component c in source.components) {
 			if (!(c is Transform)) {
-				Component clone = (Component)c.MemberwiseClone ();
+				Component clone = (Component)Activator.CreateInstance (c.GetType ());
+				foreach (FieldInfo field in c.GetType ().GetFields ()) {
+					field.SetValue (clone, field.GetValue (c));
+				}
 				clone.gameObject = copy;
 				copy.components.Add (clone);
 			}
