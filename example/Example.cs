@@ -235,6 +235,7 @@ public static class Example {
 			PlayerLoop.Frame ();
 		}
 		Input.keys.Clear ();
+		Input.lastKeys.Clear ();
 		Input.touch = null;
 		Input.tap = false;
 	}

@@ -220,7 +220,7 @@ public class SelectCar : MonoBehaviour {
 	void Update () {
 
 		// Returns to the main menu without saving.
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			Application.LoadLevel("mainmenu");
 		}
 

@@ -17,7 +17,7 @@ public class Victim : MonoBehaviour {
 
 	//collision - death of victim
 	void OnTriggerEnter(Collider other) {
-		Instantiate (deadMan,new Vector3(transform.position.x,0.4f,transform.position.z),Quaternion.Euler(270,Random.Range(0,180),transform.rotation.z));
+		Instantiate (deadMan,new Vector3(transform.position.x,0.4f,transform.position.z),Quaternion.Euler(270,Random.Range(0,180),transform.eulerAngles.z));
 		GameInfo.score+=5;
 		Destroy (gameObject);
 	}

@@ -106,8 +106,9 @@ public class Jobs {
 		Assert.True (Drawn ("loadingStyle"));
 		Assert.Equal ("mapselect", Application.loadedLevelName);
 		PlayerLoop.LoadLevel ("carselect");
-		Run ("key Escape");
+		Run ("key Escape 3");
 		Assert.Equal ("mainmenu", Application.loadedLevelName);
+		Assert.False (Application.quitting);
 	}
 
 	[Fact]
@@ -117,7 +118,7 @@ public class Jobs {
 		Assert.True (Drawn ("Box (0, 0, 800, 480) \"\" loadingStyle"));
 		Assert.Equal ("track4", Application.loadedLevelName);
 		PlayerLoop.LoadLevel ("mapselect");
-		Run ("key Escape");
+		Run ("key Escape 3");
 		Assert.Equal ("carselect", Application.loadedLevelName);
 	}
 
@@ -259,7 +260,7 @@ public class Jobs {
 		Run ("press Back");
 		Assert.Equal ("carselect", Application.loadedLevelName);
 		PlayerLoop.LoadLevel ("welldone");
-		Run ("key Escape");
+		Run ("key Escape 3");
 		Assert.Equal ("carselect", Application.loadedLevelName);
 	}
 

@@ -17,6 +17,10 @@ public static class Input {
 	/// </summary>
 	public static List<KeyCode> keys = new List<KeyCode> ();
 	/// <summary>
+	/// The keys held last frame; the host empties it too when it lets go of the keys between frames.
+	/// </summary>
+	public static List<KeyCode> lastKeys = new List<KeyCode> ();
+	/// <summary>
 	/// Where the host's finger is this frame, in GUI pixels from the top left, or null.
 	/// </summary>
 	public static Vector3? touch;
@@ -29,6 +33,10 @@ public static class Input {
 
 	public static bool GetKey (KeyCode key) {
 		return keys.Contains (key);
+	}
+
+	public static bool GetKeyDown (KeyCode key) {
+		return GetKey (key) && !lastKeys.Contains (key);
 	}
 
 	/// <summary>

@@ -217,6 +217,7 @@ public static class PlayerLoop {
 			}
 		}
 		Time.frameCount++;
+		Input.lastKeys = new List<KeyCode> (Input.keys);
 		foreach (GameObject o in destroying) {
 			o.destroyed = true;
 			objects.Remove (o);
